@@ -101,6 +101,8 @@ public static class Scenes
         cart = New("Inimigo", 6f);
         var c = cart.AddComponent<Carrocinha>();
         c.Rachaduras = new[] { New(), New(), New(), New() };
+        foreach (var rachadura in c.Rachaduras)
+            rachadura.SetActive(false);
         c.Explosao = New();
         c.Explosao.SetActive(false);
 
