@@ -52,11 +52,7 @@ public class FilhoteBomba : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Unity never calls a method by this name, so this body does not run; contacts come only
-    /// through OnTriggerEnter2D.
-    /// </summary>
-    void OnEnterCollision2D(Collision2D col)
+    void OnCollisionEnter2D(Collision2D col)
     {
         if (col.gameObject.tag == "Inimigo")
         {
