@@ -48,7 +48,7 @@ public static class Scenes
 
     static void Layout(string level)
     {
-        if (level == "Level1")
+        if (level == "Level1" || level == "Level2")
             Level1();
         else if (level == "LevelSelect" || level.EndsWith("Menu"))
         {

@@ -39,10 +39,8 @@ public class Data : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-		if(Application.loadedLevelName == "Level1")
+		if(Application.loadedLevelName == "Level1" || Application.loadedLevelName == "Level2" || Application.loadedLevelName == "Level3")
         {
-            // Only Level1 copies collected bones into moedas, so in Level2 and Level3 Salvar adds
-            // 0.
             moedas = Player.GetComponent<Player>().ossosColetados;
         }
 	}

@@ -226,6 +226,10 @@ public class GamePlay : MonoBehaviour
             animPlayer.SetBool("Traz", false);
             animPlayer.SetBool("Parado", false);
             animPlayer.SetBool("Morre", true);
+            // Lets go of the buttons, so ControleEstates can't move the dead player or clear Morre.
+            Frente = false;
+            Traz = false;
+            Parado = false;
             // Runs every frame while dead, so IniciarAnim is called again each frame.
             Player.GetComponent<Player>().IniciarAnim();
         }

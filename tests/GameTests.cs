@@ -227,6 +227,13 @@ public class GameTests
         Scenes.Run(0.01f);
         Assert.Equal("LevelSelect", Application.loadedLevelName);
         Assert.Equal(1, PlayerPrefs.GetInt("valor"));
+
+        Scenes.Load("Level2");
+        Scenes.Run(0.01f);
+        Scenes.Touch(Scenes.player, Scenes.ossos[0]);
+        Scenes.Run(0.01f);
+        Scenes.gameplay.GetComponent<Data>().Salvar();
+        Assert.Equal(2, PlayerPrefs.GetInt("valor"));
     }
 
     [Fact]
@@ -374,10 +381,12 @@ public class GameTests
     public void Death_RemovesThePlayerAndReloadsTheLevel()
     {
         var dog = Scenes.player;
+        Gp.TocarFrente();
         Scenes.Touch(dog, Scenes.New("Agua"));
         Assert.Equal(0, Pl.vida);
         Scenes.Run(0.1f);
         Assert.True(Anim(dog).GetBool("Morre"));
+        Assert.Equal(0f, dog.transform.position.x);
         Scenes.Run(1.85f);
         Assert.Same(dog, Scenes.player);
         Scenes.Run(0.2f);
