@@ -40,6 +40,19 @@ public class Gato : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
+        // velocidadeAtaque is set before Checar, so the first shot's wait uses it too.
+        switch (dificuldadeInimigo)
+        {
+            case Dificuldade.facil:
+                velocidadeAtaque = 2f;
+                break;
+            case Dificuldade.medio:
+                velocidadeAtaque = 0.8f;
+                break;
+            case Dificuldade.dificil:
+                velocidadeAtaque = 0.3f;
+                break;
+        }
         Checar();
       
         // This runs every frame after death, so a new TempoMorte starts each frame; the first one
@@ -56,20 +69,6 @@ public class Gato : MonoBehaviour
             StartCoroutine(TempoMorte(2));
             colisor.SetActive(false);
             sprite.color = Color.red;
-        }
-
-        // velocidadeAtaque is set after Checar, so the first shot's wait uses 0 seconds.
-        switch (dificuldadeInimigo)
-        {
-            case Dificuldade.facil:
-                velocidadeAtaque = 2f;
-                break;
-            case Dificuldade.medio:
-                velocidadeAtaque = 0.8f;
-                break;
-            case Dificuldade.dificil:
-                velocidadeAtaque = 0.3f;
-                break;
         }
 	}
 

@@ -18,17 +18,16 @@ public class Objeto : MonoBehaviour
       if (temp <= cronometro)
       {
         cronometro = 0f;
-        // Distance depends on that frame's deltaTime, so up and down can differ and the object can
-        // drift.
+        // Distance depends on that frame's deltaTime; animar takes the same distance back down.
         transform.Translate(0, 0.4f * Time.deltaTime, 0);
-        StartCoroutine(animar());
+        StartCoroutine(animar(0.4f * Time.deltaTime));
       }
     }
  
-    IEnumerator animar()
+    IEnumerator animar(float descida)
     {
          yield return new WaitForSeconds (0.003f);
-         transform.Translate(0, -0.4f * Time.deltaTime, 0);
+         transform.Translate(0, -descida, 0);
     }
   
    float cronometro;

@@ -518,11 +518,11 @@ public class GameTests
             gato.dificuldadeInimigo = dificuldade;
             gato.vendoPlayer = true;
             Scenes.Run(0.1f);
+            Assert.Equal(1, Count("Bala"));
+            Scenes.Run(delay - 0.1f);
+            Assert.Equal(1, Count("Bala"));
+            Scenes.Run(0.05f);
             Assert.Equal(2, Count("Bala"));
-            Scenes.Run(delay - 0.05f);
-            Assert.Equal(2, Count("Bala"));
-            Scenes.Run(0.1f);
-            Assert.Equal(3, Count("Bala"));
         }
     }
 
