@@ -19,8 +19,9 @@ public class Objeto : MonoBehaviour
       {
         cronometro = 0f;
         // Distance depends on that frame's deltaTime; animar takes the same distance back down.
-        transform.Translate(0, 0.4f * Time.deltaTime, 0);
-        StartCoroutine(animar(0.4f * Time.deltaTime));
+        float subida = 0.4f * Time.deltaTime;
+        transform.Translate(0, subida, 0);
+        StartCoroutine(animar(subida));
       }
     }
  
