@@ -55,9 +55,9 @@ public class Bala : MonoBehaviour
             {
                 Destroy(this.gameObject);
                 
-                GameObject a = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
+                GameObject particula = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
                                             col.gameObject.transform.position, Quaternion.identity) as GameObject;
-                Destroy(a, 0.6f);
+                Destroy(particula, 0.6f);
             }
         }
 
@@ -79,9 +79,9 @@ public class Bala : MonoBehaviour
             else if (col.gameObject.tag == "Bala")
             {
                 Destroy(this.gameObject);
-                GameObject a = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
+                GameObject particula = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
                                             col.gameObject.transform.position, Quaternion.identity) as GameObject;
-                Destroy(a, 0.6f);
+                Destroy(particula, 0.6f);
             }
         }
     }
@@ -93,28 +93,28 @@ public class Bala : MonoBehaviour
     {
         if (col.gameObject.tag == "Destrutivel")
         {
-            GameObject a = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
+            GameObject particula = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
                                         col.gameObject.transform.position, Quaternion.identity) as GameObject;
             Destroy(this.gameObject);
             Destroy(col.gameObject);
-            Destroy(a, 2);
+            Destroy(particula, 2);
         }
 
         if (col.gameObject.tag == "Bloco")
         {
-            GameObject a = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[1],
+            GameObject particula = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[1],
                                         col.gameObject.transform.position, Quaternion.identity) as GameObject;
             Destroy(this.gameObject);
-            Destroy(a, 2);
+            Destroy(particula, 2);
         }
 
         if (col.gameObject.tag == "Inimigo")
         {
-            GameObject a = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[1],
+            GameObject particula = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[1],
                                         col.gameObject.transform.position, Quaternion.identity) as GameObject;
             Destroy(this.gameObject);
             Destroy(col.gameObject);
-            Destroy(a, 2);
+            Destroy(particula, 2);
         }
     }
 }

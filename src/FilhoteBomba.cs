@@ -36,19 +36,19 @@ public class FilhoteBomba : MonoBehaviour
         {
             // Cats get a 1 second delay before removal while enemies go at once; the particle
             // lives 3 seconds either way.
-            GameObject a = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
+            GameObject particula = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
                                         col.gameObject.transform.position, Quaternion.identity) as GameObject;
             Destroy(this.gameObject);
             Destroy(col.gameObject, 1f);
-            Destroy(a, 3);
+            Destroy(particula, 3);
         }
         if (col.gameObject.tag == "Inimigo")
         {
-            GameObject a = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
+            GameObject particula = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
                         col.gameObject.transform.position, Quaternion.identity) as GameObject;
             Destroy(this.gameObject);
             Destroy(col.gameObject);
-            Destroy(a, 3);
+            Destroy(particula, 3);
         }
     }
 
@@ -56,11 +56,11 @@ public class FilhoteBomba : MonoBehaviour
     {
         if (col.gameObject.tag == "Inimigo")
         {
-            GameObject a = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
+            GameObject particula = Instantiate(GamePlayScript.GetComponent<GamePlay>().Particulas[0],
                         col.gameObject.transform.position, Quaternion.identity) as GameObject;
             Destroy(this.gameObject);
             Destroy(col.gameObject, 1f);
-            Destroy(a, 3);
+            Destroy(particula, 3);
         }
     }
 }

@@ -69,8 +69,8 @@ public class Player : MonoBehaviour {
 			col.gameObject.GetComponent<Gungun>().Atirar();
 			// Destroy is delayed one second so Atirar can run before the weapon disappears.
 			Destroy(col.gameObject,1f);
-			Object temp = Instantiate(GameplayScript.GetComponent<GamePlay>().Particulas[0],col.gameObject.transform.position,Quaternion.identity);
-			Destroy(temp,.6f);
+			Object particula = Instantiate(GameplayScript.GetComponent<GamePlay>().Particulas[0],col.gameObject.transform.position,Quaternion.identity);
+			Destroy(particula,.6f);
 		}
 	}
 	public void Dano(int dmg){
