@@ -47,7 +47,7 @@ public class GamePlay : MonoBehaviour
         // The camera runs first, so it follows where the player ended the previous frame.
         CameraConfig();
         ControlePlayerVida();
-        ControleEstates();
+        ControleEstados();
         Checar();
 
         TxtOssos.text = Player.GetComponent<Player>().ossosColetados.ToString();
@@ -190,7 +190,7 @@ public class GamePlay : MonoBehaviour
     }
 
     #region FUNÇÕES PRINCIPAIS
-    void ControleEstates()
+    void ControleEstados()
     {
         if (Frente == true)
         {
@@ -226,7 +226,7 @@ public class GamePlay : MonoBehaviour
             animPlayer.SetBool("Traz", false);
             animPlayer.SetBool("Parado", false);
             animPlayer.SetBool("Morre", true);
-            // Lets go of the buttons, so ControleEstates can't move the dead player or clear Morre.
+            // Lets go of the buttons, so ControleEstados can't move the dead player or clear Morre.
             Frente = false;
             Traz = false;
             Parado = false;
