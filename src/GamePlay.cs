@@ -22,7 +22,7 @@ public class GamePlay : MonoBehaviour
     public Text TxtVida;
     bool podeNascer;
     Vector2 velocidade;
-    float PosCameraX = 0.1f, PosCameraY;
+    float SuavizacaoCameraX = 0.1f, SuavizacaoCameraY;
     Vector2 pulo, velocidadePulo;
     public GameObject[] Particulas;
     public int velocidadePulodw;
@@ -238,13 +238,13 @@ public class GamePlay : MonoBehaviour
 
     void CameraConfig()
     {
-        // Aims 0.5 units right of the target. PosCameraY starts at 0, so the vertical follow snaps
-        // at once.
+        // Aims 0.5 units right of the target. The smooth times are SuavizacaoCameraX and
+        // SuavizacaoCameraY; the second starts at 0, so the vertical follow snaps at once.
         float PosicaoCameraX = Mathf.SmoothDamp(Camera.transform.position.x, 
-            ProximoTrageto.transform.position.x + 0.5f, ref velocidade.x, PosCameraX);
+            ProximoTrageto.transform.position.x + 0.5f, ref velocidade.x, SuavizacaoCameraX);
 
         float PosicaoCameraY = Mathf.SmoothDamp(Camera.transform.position.y,
-        ProximoTrageto.transform.position.y, ref velocidade.y, PosCameraY);
+        ProximoTrageto.transform.position.y, ref velocidade.y, SuavizacaoCameraY);
 
         Camera.transform.position = new Vector3(PosicaoCameraX, PosicaoCameraY,
                                                     Camera.transform.position.z);
