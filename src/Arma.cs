@@ -22,7 +22,7 @@ public class Arma : MonoBehaviour
             anim.SetBool("Normal", false);
             StartCoroutine(Animacao());
         }
-        catch(System.Exception err)
+        catch(System.Exception)
         {}
     }
     IEnumerator Animacao()

@@ -86,10 +86,10 @@ public class Carrocinha : MonoBehaviour
 	{
 		Vector3 pos = Camera.main.WorldToScreenPoint(transform.position);
 
-		GUI.Box(new Rect(pos.x-20, Screen.height-pos.y + -84 , 100, 15), string.Empty);
+		GUI.Box(new Rect(pos.x-20, Screen.height-pos.y - 84, 100, 15), string.Empty);
 		// The bar uses vida directly as width, so 100 health is full and below 0 the width is
 		// negative.
-		GUI.Box(new Rect(pos.x-20, Screen.height-pos.y + -84 , vida, 15), string.Empty);
+		GUI.Box(new Rect(pos.x-20, Screen.height-pos.y - 84, vida, 15), string.Empty);
 	}
 
     void OnTriggerEnter2D(Collider2D col)
